@@ -12,8 +12,8 @@ namespace PELDERIX.PrintAgent3.Common
         {
             get
             {
-                // Folder part of the executing assembly's path, cut at the last backslash.
-                return new DirectoryInfo(Assembly.GetExecutingAssembly().Location.Substring(0, Assembly.GetExecutingAssembly().Location.LastIndexOf("\\"))).FullName;
+                // Folder part of the executing assembly's path, cut at the last directory separator.
+                return new DirectoryInfo(Assembly.GetExecutingAssembly().Location.Substring(0, Assembly.GetExecutingAssembly().Location.LastIndexOf(Path.DirectorySeparatorChar))).FullName;
             }
         }
 
@@ -47,6 +47,7 @@ namespace PELDERIX.PrintAgent3.Common
                 var oldconfigFilePath = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + appName).FullName + "\\appconfig.txt";
                 if (File.Exists(oldconfigFilePath) && !File.Exists(ConfigFilePath))
                 {
+                    Directory.CreateDirectory(DataFolder);
                     File.Move(oldconfigFilePath, ConfigFilePath);
                 }
             }
