@@ -51,9 +51,9 @@ namespace PELDERIX.PrintAgent3.Common
                     File.Move(oldconfigFilePath, ConfigFilePath);
                 }
             }
-            catch (Exception we)
+            catch (Exception exception)
             {
-                Trace.Write(we.Message);
+                Trace.Write(exception.Message);
             }
         }
 
