@@ -86,14 +86,12 @@ namespace PELDERIX.PrintAgent3.Common
                         }
                         catch
                         {
-                            ;
                         }
                     }
                 }
             }
             catch
             {
-                ;
             }
         }
     }
