@@ -73,7 +73,7 @@ namespace PELDERIX.PrintAgent3.Common
         {
             try
             {
-                DirectoryInfo dataDir = new DirectoryInfo(FileHelper.DataFolder);
+                DirectoryInfo dataDir = new DirectoryInfo(DataFolder);
                 foreach (var item in dataDir.GetFiles("TraceLog-*"))
                 {
                     // Today's local midnight converted to UTC, so the comparison uses one time
