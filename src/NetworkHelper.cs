@@ -9,7 +9,7 @@ namespace PELDERIX.PrintAgent3.Common
         {
             get
             {
-                var proxySettings = WebRequest.GetSystemWebProxy();
+                var proxy = WebRequest.GetSystemWebProxy();
                 if (LocalSetting.HasProxy)
                 {
                     string url = LocalSetting.ProxyServer;
@@ -24,9 +24,9 @@ namespace PELDERIX.PrintAgent3.Common
                         credentials = new NetworkCredential(LocalSetting.ProxyUsername, LocalSetting.ProxyPassword, LocalSetting.ProxyDomain);
                     }
                     // true bypasses the proxy for local addresses.
-                    proxySettings = new WebProxy(url, true, null, credentials);
+                    proxy = new WebProxy(url, true, null, credentials);
                 }
-                return proxySettings;
+                return proxy;
             }
         }
     }
