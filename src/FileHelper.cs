@@ -44,11 +44,11 @@ namespace PELDERIX.PrintAgent3.Common
             try
             {
                 var appName = "Print Agent 3";
-                var oldconfigFilePath = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + appName).FullName + "\\appconfig.txt";
-                if (File.Exists(oldconfigFilePath) && !File.Exists(ConfigFilePath))
+                var oldConfigFilePath = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\" + appName).FullName + "\\appconfig.txt";
+                if (File.Exists(oldConfigFilePath) && !File.Exists(ConfigFilePath))
                 {
                     Directory.CreateDirectory(DataFolder);
-                    File.Move(oldconfigFilePath, ConfigFilePath);
+                    File.Move(oldConfigFilePath, ConfigFilePath);
                 }
             }
             catch (Exception exception)
